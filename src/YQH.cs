@@ -26,7 +26,7 @@ namespace Velbevan.Server.MyLibs
         {
             // The poll command is fixed and does not depend on args, so every poll sends the same
             // bytes, ending in CR, LF and a NUL byte.
-            var command = $"0R0\r\n\0";
+            var command = "0R0\r\n\0";
 
             //将字符串转换为byte类型
             byte[] commandBytes = Encoding.Default.GetBytes(command);
